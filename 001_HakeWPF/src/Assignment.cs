@@ -295,7 +295,7 @@ namespace Hake_WPF
                 // The en-US culture makes the coordinates use a dot as the decimal separator.
                 // Under a culture with decimal commas, 47.5 would be written as "47,5" and would
                 // break the URL path.
-                string query = string.Format(CultureInfo.GetCultureInfo("en-US"), "http://dev.virtualearth.net/REST/v1/Locations/{0},{1}?key={2}", Location.Latitude, Location.Longitude, Settings.Default.BingApiKey);
+                string query = string.Format(CultureInfo.GetCultureInfo("en-US"), "http://dev.virtualearth.net/REST/v1/Locations/{0},{1}?key={2}", Location.Latitude, Location.Longitude, Properties.Settings.Default.BingApiKey);
 
                 WebClientForLocationQuery.Encoding = Encoding.UTF8;
                 WebClientForLocationQuery.DownloadStringAsync(new Uri(query));

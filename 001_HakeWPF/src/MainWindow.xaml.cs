@@ -319,6 +319,8 @@ namespace Hake_WPF
             // wait for the call.
             var thr = new Thread(connection.ProcessAssignment);
             thr.Start(ownAssignment);
+            // Subscribed once, however often an assignment is taken, so audio is enabled once.
+            connection.AssignmentTakenForHandlingEvent -= connection_AssignmentTakenForHandlingEvent;
             connection.AssignmentTakenForHandlingEvent += connection_AssignmentTakenForHandlingEvent;
             ownAssignment.IsHandler = true;
 

@@ -21,7 +21,7 @@ namespace Hake_WPF
             // later changes.
             PreviewListBox.ItemsSource = new System.Collections.ObjectModel.ObservableCollection<Assignment>()
             {
-                new Assignment("0", System.DateTime.Now, ((UrgentCheckBox.IsChecked.Value) ? Assignment.priorities.urgent : Assignment.priorities.normal), (Assignment.States)int.Parse(((ComboBoxItem)StateComboBox.SelectedItem).Tag.ToString()))
+                new Assignment("0", System.DateTime.Now, ((UrgentCheckBox.IsChecked.Value) ? Assignment.priorities.Urgent : Assignment.priorities.NotUrgent), (Assignment.States)int.Parse(((ComboBoxItem)StateComboBox.SelectedItem).Tag.ToString()))
             };
 
 

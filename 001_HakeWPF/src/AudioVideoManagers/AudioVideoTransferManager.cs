@@ -35,7 +35,7 @@ namespace Hake_WPF.AudioVideoManagers
         private BufferWaveStream bufferedWaveStream = null;
 
         // udp media packet header information for outgoing speex audio.
-        private MediaInformation outgoingSpeexInformation = new MediaInformation(MediaFormat.Speex, TransferCompression.Uncompressed);
+        private MediaInformation outgoingSpeexInformation = new MediaInformation(MediaFormat.Speex, TransferCompression.None);
 
         // Enables audio playback.
         private bool audioPlaybackActive = false;
@@ -254,7 +254,7 @@ namespace Hake_WPF.AudioVideoManagers
                 // Handle the media based on its format.
                 switch (mediaPacket.PacketMediaInformation.Format)
                 {
-                    case MediaFormat.Jpeg:
+                    case MediaFormat.Jpg:
                         if (JpgImageReceivedEvent != null)
                             JpgImageReceivedEvent(this, mediaData);
                         break;

@@ -17,7 +17,7 @@ namespace Hake_WPF.Conversion {
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) {
-      return value.Equals("Kiireellinen") ? Assignment.priorities.Urgent : Assignment.priorities.NonUrgent;
+      return value.Equals("Kiireellinen") ? Assignment.priorities.Urgent : Assignment.priorities.NotUrgent;
     }
   }
 }

@@ -1,4 +1,3 @@
-using Hake_WPF.Modules.DoctorModule;
 using System.Diagnostics;
 
 namespace Hake_WPF.Conversion
