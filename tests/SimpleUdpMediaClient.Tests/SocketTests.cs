@@ -54,9 +54,14 @@ namespace SimpleUdpMediaClient.Tests
                 Assert.True(sender.SendRoutingRequest(a, b, true));
                 Assert.True(sender.SendRoutingRequest(b, a, true));
                 var payload = Enumerable.Range(0, 3000).Select(i => (byte)(i * 7)).ToArray();
-                Assert.True(sender.SendMedia(new MediaInformation(MediaFormat.Speex, TransferCompression.GZip), payload, 4321));
-
-                Assert.True(done.WaitOne(5000));
+                // Media that reaches the server before the receiver's first ping is dropped, so it is sent again.
+                bool arrived = false;
+                for (int i = 0; i < 5 && !arrived; i++)
+                {
+                    Assert.True(sender.SendMedia(new MediaInformation(MediaFormat.Speex, TransferCompression.GZip), payload, 4321));
+                    arrived = done.WaitOne(1500);
+                }
+                Assert.True(arrived);
                 Assert.Equal(payload, received.CompletePayloadData);
                 Assert.Equal(MediaFormat.Speex, received.PacketMediaInformation.Format);
                 Assert.Equal(TransferCompression.GZip, received.PacketMediaInformation.Compression);
