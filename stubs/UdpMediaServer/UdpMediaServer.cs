@@ -15,7 +15,6 @@ namespace UdpMediaServerStandIn
         private readonly UdpClient socket;
         private readonly Dictionary<string, IPEndPoint> endpoints = new Dictionary<string, IPEndPoint>();
         private readonly Dictionary<string, HashSet<string>> routes = new Dictionary<string, HashSet<string>>();
-        private Thread receiveThread;
 
         public Action<string> Log = Console.WriteLine;
 
@@ -31,8 +30,7 @@ namespace UdpMediaServerStandIn
 
         public void Start()
         {
-            receiveThread = new Thread(ReceiveLoop) { IsBackground = true };
-            receiveThread.Start();
+            new Thread(ReceiveLoop) { IsBackground = true }.Start();
         }
 
         public void Stop()
