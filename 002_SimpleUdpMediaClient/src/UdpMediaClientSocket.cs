@@ -243,7 +243,7 @@ namespace SimpleUdpMediaClient
         /// <returns>True if the connection is enable && not faulted. True an object of type "Packets.MediaPacket" was enqueued to "outgoingMediaQueue". False otherwise.</returns>
         public bool SendMedia(MediaInformation mediaInfo, byte[] mediaData, int mediaOriginalLength)
         {
-            if (mediaInfo == null || mediaData == null || mediaData.Length == 0)
+            if (mediaInfo == null || mediaData == null || mediaData.Length == 0 || mediaData.Length > MediaPacket.MaxTotalPayloadDataLength)
                 return false;
             Monitor.Enter(operationLock);
             try
@@ -347,6 +347,7 @@ namespace SimpleUdpMediaClient
             // Ping and control sequences restart on every connect, and the ping threshold check
             // relies on pingSequence staying in step with lastPingResponseSequence.
             pingSequence = minSequence;
+            lastPingResponseSequence = minSequence - 1;
             if (coldStart)
                 mediaSequence = minSequence;
             controlSequence = minSequence;
@@ -615,9 +616,9 @@ namespace SimpleUdpMediaClient
                 control.FromBytes(data);
                 if (control.TargetGuid != null && control.TargetGuid.Length > 0 && control.SourceGuid != null && control.SourceGuid.Length > 0)
                 {
-                    // Sequence must be strictly above minSequence, so a control packet numbered 1
-                    // is never reported.
-                    if (control.Sequence > minSequence && ControlPacketReceivedEvent != null)
+                    // Sequences start at minSequence, as this client numbers its own, so a control
+                    // packet numbered 1 is reported.
+                    if (control.Sequence >= minSequence && ControlPacketReceivedEvent != null)
                         ControlPacketReceivedEvent(this, control);
                 }
             }
@@ -632,9 +633,10 @@ namespace SimpleUdpMediaClient
                     return;
                 var ping = new PingPacket();
                 ping.FromBytes(data);
-                // Only replies to pings already sent are accepted: from 1 up to pingSequence - 1,
-                // since pingSequence is the next one to send.
-                if (ping.Sequence < minSequence || ping.Sequence > pingSequence - 1 || ping.SourceGuid == null || ping.SourceGuid.Length == 0)
+                // Only replies to our own pings already sent are accepted: from 1 up to
+                // pingSequence - 1, since pingSequence is the next one to send. A peer's request
+                // keeps its own numbering.
+                if (ping.Sequence < minSequence || (ping.SourceGuid == guid && ping.Sequence > pingSequence - 1) || ping.SourceGuid == null || ping.SourceGuid.Length == 0)
                     return;
                 if (ping.SourceGuid == guid)
                 {

@@ -38,6 +38,12 @@ namespace SimpleUdpMediaClient.Tests
             var other = new MediaPacket(continuations[0]);
             var stranger = new MediaHeaderPacket(Guid.NewGuid().ToByteArray(), 1, 0, 4, 250, 250, new byte[59], 9);
             Assert.Throws<ArgumentException>(() => other.AddHeaderPacket(stranger));
+
+            // A frame larger than a receiver keeps is refused before anything is allocated for it.
+            var huge = new MediaHeaderPacket(Guid.NewGuid().ToByteArray(), 1, 0, 2, MediaPacket.MaxTotalPayloadDataLength + 1, 0, new byte[59], 9);
+            Assert.Throws<ArgumentException>(() => new MediaPacket(huge));
+            var tooMany = new MediaContinuationPacket(Guid.NewGuid().ToByteArray(), 1, MediaPacket.MaxTotalPacketCount + 1, new byte[67], 9);
+            Assert.Throws<ArgumentException>(() => new MediaPacket(tooMany));
         }
 
         [Fact]
@@ -69,6 +75,13 @@ namespace SimpleUdpMediaClient.Tests
             empty.Enqueue(42);
             Assert.Same(waiting, await Task.WhenAny(waiting, Task.Delay(5000)));
             Assert.Equal(42, await waiting);
+
+            // A producer and a consumer that both keep waiting on a one-slot queue lose nothing.
+            var single = new BlockingQueue<int>(1);
+            var producer = Task.Run(() => { for (int i = 0; i < 100000; i++) single.Enqueue(i); });
+            var consumer = Task.Run(() => Enumerable.Range(0, 100000).All(i => single.Dequeue() == i));
+            Assert.True(Task.WaitAll(new Task[] { producer, consumer }, 20000));
+            Assert.True(await consumer);
         }
     }
 }

@@ -124,10 +124,10 @@ namespace SimpleUdpMediaClient.Tests
                     // The client's first ping tells where it is.
                     Receive(server, PingPacket.PacketId, out IPEndPoint endpoint);
 
-                    // Only sequences the client has itself sent so far are taken, here 1.
-                    var strangerPing = new PingPacket(other, 1).GetBytes();
+                    // A peer's ping is answered whatever its number, if it comes from the server.
+                    var strangerPing = new PingPacket(other, 1000).GetBytes();
                     stranger.Send(strangerPing, strangerPing.Length, endpoint);
-                    var serverPing = new PingPacket(peer, 1).GetBytes();
+                    var serverPing = new PingPacket(peer, 1000).GetBytes();
                     server.Send(serverPing, serverPing.Length, endpoint);
                     PingPacket answer;
                     do
@@ -136,18 +136,21 @@ namespace SimpleUdpMediaClient.Tests
                         answer.FromBytes(Receive(server, PingPacket.PacketId, out _));
                     } while (answer.SourceGuid == guid);
                     Assert.Equal(peer, answer.SourceGuid);
-                    Assert.Equal(1, answer.Sequence);
+                    Assert.Equal(1000, answer.Sequence);
 
-                    // A control packet numbered 1 is never reported; 2 is.
-                    foreach (var sequence in new long[] { 1, 2 })
+                    // Control packets are reported from the first sequence, 1, on; 0 is not.
+                    foreach (var sequence in new long[] { 0, 1, 2 })
                     {
                         var control = new ControlPacket(peer, guid, ControlPacket.CommandType.Statistics, sequence).GetBytes();
                         server.Send(control, control.Length, endpoint);
                     }
-                    Assert.True(reported.TryTake(out ControlPacket c, 5000));
-                    Assert.Equal(2, c.Sequence);
-                    Assert.Equal(peer, c.SourceGuid);
-                    Assert.Equal(ControlPacket.CommandType.Statistics, c.Command);
+                    foreach (var sequence in new long[] { 1, 2 })
+                    {
+                        Assert.True(reported.TryTake(out ControlPacket c, 5000));
+                        Assert.Equal(sequence, c.Sequence);
+                        Assert.Equal(peer, c.SourceGuid);
+                        Assert.Equal(ControlPacket.CommandType.Statistics, c.Command);
+                    }
                     Assert.False(reported.TryTake(out _, 300));
                 }
                 finally
@@ -168,8 +171,16 @@ namespace SimpleUdpMediaClient.Tests
                 client.Connect();
                 try
                 {
+                    // Five pings are answered, then a new session on the same socket starts counting anew.
+                    for (int i = 0; i < 5; i++)
+                    {
+                        var ping = Receive(server, PingPacket.PacketId, out IPEndPoint from);
+                        server.Send(ping, ping.Length, from);
+                    }
+                    client.Disconnect();
+                    client.Connect();
                     // Eleven ping periods of 2 s without one answer.
-                    Assert.True(failed.WaitOne(30000));
+                    Assert.True(failed.WaitOne(25000));
                     Assert.True(client.IsFaulted);
                     Assert.False(client.IsEnabled);
                     Assert.False(client.SendMedia(Jpg, new byte[] { 1 }, 1));

@@ -48,6 +48,8 @@ namespace SimpleUdpMediaClient.Collections
                         WaitingForSpace = true;
                         Monitor.Exit(operationLock);
                         hasSpaceEvent.WaitOne();
+                        Monitor.Enter(operationLock);
+                        WaitingForSpace = false;
                         elementQueue.Enqueue(element);
                         hasDataEvent.Set();
                     }
@@ -109,6 +111,8 @@ namespace SimpleUdpMediaClient.Collections
                     WaitingForData      = true;
                     Monitor.Exit(operationLock);
                     hasDataEvent.WaitOne();
+                    Monitor.Enter(operationLock);
+                    WaitingForData      = false;
                     Result              = elementQueue.Dequeue();
                     hasSpaceEvent.Set();
                 }

@@ -78,8 +78,11 @@ namespace SimpleUdpMediaClient.Packets
         #region Functions
         public byte[] GetBytes(long sequenceNumber)
         {
+            long OwnSequence                = sequence;
             sequence                        = sequenceNumber;
-            return GetBytes();
+            byte[] Result                   = GetBytes();
+            sequence                        = OwnSequence;
+            return Result;
         }
 
         public void FromBytes(byte[] packetBytes)

@@ -4,6 +4,12 @@ namespace SimpleUdpMediaClient.Packets
 {
     public class MediaPacket
     {
+        // Upper bounds on a frame rebuilt from received datagrams, so that the lengths a header
+        // declares cannot make the receiver allocate without limit. A frame of the largest
+        // length still fits in the packet count with 16 payload bytes a datagram.
+        public const int MaxTotalPayloadDataLength              = 16 * 1024 * 1024;
+        public const int MaxTotalPacketCount                    = 1024 * 1024;
+
         private bool constructedFromSubpackets                  = false;
         private MediaInformation mediaInformation;
         private DateTime initializationTime;
@@ -116,7 +122,7 @@ namespace SimpleUdpMediaClient.Packets
         public MediaPacket(MediaContinuationPacket oneContinuationPacket)
         {
             if (oneContinuationPacket == null)                                                  throw new ArgumentException("Packet cannot be null");
-            if (oneContinuationPacket.TotalPacketCount < 2 || oneContinuationPacket.PacketNumber < 1
+            if (oneContinuationPacket.TotalPacketCount < 2 || oneContinuationPacket.TotalPacketCount > MaxTotalPacketCount || oneContinuationPacket.PacketNumber < 1
                 || oneContinuationPacket.PacketNumber >= oneContinuationPacket.TotalPacketCount) throw new ArgumentException("Packet is faulted");
 
             this.constructedFromSubpackets  = true;
@@ -180,7 +186,8 @@ namespace SimpleUdpMediaClient.Packets
         {
             int HeaderPayloadLength             = header.PayloadData == null ? 0 : header.PayloadData.Length;
 
-            if (header.TotalPacketCount < 1 || header.TotalPayloadDataLength < HeaderPayloadLength)
+            if (header.TotalPacketCount < 1 || header.TotalPayloadDataLength < HeaderPayloadLength
+                || header.TotalPacketCount > MaxTotalPacketCount || header.TotalPayloadDataLength > MaxTotalPayloadDataLength)
                 return false;
 
             return (long)header.TotalPacketCount - 1 <= (long)header.TotalPayloadDataLength - HeaderPayloadLength;
@@ -205,9 +212,12 @@ namespace SimpleUdpMediaClient.Packets
             int CheckPayloadLength              = 0;
             int PayloadOffset                   = 0;
 
-            CheckPayloadLength                  += headerPacket.PayloadData.Length;
-            Array.Copy(headerPacket.PayloadData, 0, completePayloadData, PayloadOffset, headerPacket.PayloadData.Length);
-            PayloadOffset                       += headerPacket.PayloadData.Length;
+            if (headerPacket.PayloadData != null)
+            {
+                CheckPayloadLength              += headerPacket.PayloadData.Length;
+                Array.Copy(headerPacket.PayloadData, 0, completePayloadData, PayloadOffset, headerPacket.PayloadData.Length);
+                PayloadOffset                   += headerPacket.PayloadData.Length;
+            }
 
             for (int i = 0; i < continuationPackets.Length; i++)
                 if (continuationPackets[i].PayloadData != null && completePayloadData.Length - PayloadOffset >= continuationPackets[i].PayloadData.Length)
@@ -216,7 +226,7 @@ namespace SimpleUdpMediaClient.Packets
                     PayloadOffset               += continuationPackets[i].PayloadData.Length;
                     CheckPayloadLength          += continuationPackets[i].PayloadData.Length;
                 }
-                else
+                else if (continuationPackets[i].PayloadData != null)
                     CheckPayloadLength          += continuationPackets[i].PayloadData.Length;
 
             if (CheckPayloadLength != completePayloadData.Length)                               payloadLengthMismatched     = true;
