@@ -170,15 +170,17 @@ namespace Hake_WPF
                         // Sets pushpins' colors
                         pushpins = value;
                         // Index 0 takes the list item's state colour and index 1 is always light
-                        // green. A list with fewer than two pins throws
-                        // ArgumentOutOfRangeException, which the catch below does not handle, and
-                        // that leaves the new list already assigned.
+                        // green.
                         pushpins[0].Background = Background;
                         pushpins[1].Background = Brushes.LightGreen;
                     }
                     catch (NullReferenceException)
                     {
                         //pushpin doesnt have an image
+                    }
+                    catch (ArgumentOutOfRangeException)
+                    {
+                        //fewer than two pins, each one there is coloured
                     }
                 }
             }
@@ -191,9 +193,7 @@ namespace Hake_WPF
             {
                 streetName = value;
                 SetContent();
-                // The argument passed here is not a property name, so bindings that listen for
-                // "StreetName" are not refreshed by it.
-                NotifyPropertyChanged("Found Street address from location");
+                NotifyPropertyChanged("StreetName");
 
             }
         }
@@ -319,10 +319,10 @@ namespace Hake_WPF
                 {
                     JObject obj = JObject.Parse(e.Result);
 
-                    // This takes the name of the last resource in the first resource set. A
-                    // missing key or an empty list throws, and the catch below swallows it, so
-                    // StreetName stays unchanged.
-                    StreetName = (String)obj["resourceSets"].First()["resources"].Last()["name"];
+                    // This takes the name of the first, most relevant, resource in the first
+                    // resource set. A missing key or an empty list throws, and the catch below
+                    // swallows it, so StreetName stays unchanged.
+                    StreetName = (String)obj["resourceSets"].First()["resources"].First()["name"];
 
                 }
                 catch (Exception exc)

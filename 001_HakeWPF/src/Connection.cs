@@ -33,6 +33,8 @@ namespace Hake_WPF {
 
     private ObservableCollection<CallCenterReference.ConnectionDto> connectionDtos = new ObservableCollection<CallCenterReference.ConnectionDto>();
     private bool isConnected = false;
+    // Guards connectionDtos, which the priority worker and the service callbacks both change.
+    private readonly object connectionDtosLock = new object();
 
     /// <summary>
     /// Helper function to create connection object. See function Connect for starting connection.
@@ -80,6 +82,7 @@ namespace Hake_WPF {
     /// <param name="endpointAddress">Servers endpoint address for TCP-connection</param>
     /// <returns>Returns all connections that are currently in the database(loaded after conenction).</returns>
     public ObservableCollection<Assignment> Connect(string endpointAddress) {
+      receiver.ConnectionsUpdatedEvent -= receiver_ConnectionsUpdatedEvent;
       receiver.ConnectionsUpdatedEvent += receiver_ConnectionsUpdatedEvent;
       this.context = new InstanceContext(receiver);
 
@@ -95,9 +98,11 @@ namespace Hake_WPF {
         userConnection = client.Connect(userCredentialsDto);
       } catch (EndpointNotFoundException enfe) {
         Debug.WriteLine("Not connected: " + enfe.Message);
+        client.Abort();
         return new ObservableCollection<Assignment>();
       } catch (Exception ex) {
         Debug.WriteLine("Error in connecting: " + ex.Message);
+        client.Abort();
         return new ObservableCollection<Assignment>();
       }
 
@@ -146,7 +151,11 @@ namespace Hake_WPF {
         return;
       currentConnection.ConnectionPriority = (CallCenterReference.ConnectionPriorityDto)(int)priority;
       UpdateConnectionsList(new CallCenterReference.ConnectionDto[] { currentConnection });
-      client.SetConnectionPriority(userConnection, currentConnection);
+      try {
+        client.SetConnectionPriority(userConnection, currentConnection);
+      } catch (Exception ex) {
+        Debug.WriteLine("Error in changing priority: " + ex.Message);
+      }
     }
 
     //Received updated connects from Service via the async receiver handler
@@ -162,6 +171,7 @@ namespace Hake_WPF {
     /// </summary>
     /// <param name="newConnections">List of connections to replace the current list</param>
     private void UpdateConnectionsList(CallCenterReference.ConnectionDto[] newConnections) {
+      lock (connectionDtosLock)
       foreach (CallCenterReference.ConnectionDto connect in newConnections) {
         CallCenterReference.ConnectionDto oldConnectDto = connectionDtos.FirstOrDefault(con => con.ConnectionGuid.Contains(connect.ConnectionGuid));
         if (oldConnectDto != null) {
@@ -277,7 +287,8 @@ namespace Hake_WPF {
     public ObservableCollection<Assignment> GetAllConnections() {
       try {
         CallCenterReference.ConnectionDto[] connections = client.GetActiveConnections(userConnection);
-        connectionDtos = new ObservableCollection<CallCenterReference.ConnectionDto>(connections);
+        lock (connectionDtosLock)
+          connectionDtos = new ObservableCollection<CallCenterReference.ConnectionDto>(connections);
 
         return ConvertConnectionsToAssigments(connections);
       } catch (Exception ex) {
@@ -307,10 +318,13 @@ namespace Hake_WPF {
     public bool Disconnect() {
       try {
         client.Disconnect(userConnection);
+        client.Close();
         udpSocket.Disconnect();
         isConnected = false;
       } catch (Exception ex) {
         Debug.WriteLine("Error in disconnect: " + ex.Message);
+        udpSocket.Disconnect();
+        client?.Abort();
         isConnected = false;
         return false;
       }
@@ -324,7 +338,7 @@ namespace Hake_WPF {
     /// </summary>
     /// <param name="assignment">The assignment (=connection) that will be taken out for processing</param>
     public void ProcessAssignment(object assignment) {
-      CallCenterReference.ConnectionDto connect = connectionDtos.First(con => con.ConnectionGuid.Contains((assignment as Assignment).Guid));
+      CallCenterReference.ConnectionDto connect = connectionDtos.FirstOrDefault(con => con.ConnectionGuid.Contains((assignment as Assignment).Guid));
       if (connect == null) return;
       try {
         client.OpenConnectionForProcessing(userConnection, connect);
@@ -351,9 +365,13 @@ namespace Hake_WPF {
 
     //BackgroundWorker for sending textmessage from sennder specified parameter
     private void SendMessage(object message) {
-      client.SendTextMessage(userConnection, currentConnection, new CallCenterReference.TextMessageDto() {
-        Content = (string)message
-      });
+      try {
+        client.SendTextMessage(userConnection, currentConnection, new CallCenterReference.TextMessageDto() {
+          Content = (string)message
+        });
+      } catch (Exception ex) {
+        Debug.WriteLine("Error in sending text message: " + ex.Message);
+      }
     }
 
     /// <summary>
@@ -361,7 +379,7 @@ namespace Hake_WPF {
     /// </summary>
     /// <param name="assignment">The assignment (=connection) that will be taken from processing</param>
     internal void UnProcessAssignment(object assignment) {
-      CallCenterReference.ConnectionDto connect = connectionDtos.First(con => con.ConnectionGuid.Contains((assignment as Assignment).Guid));
+      CallCenterReference.ConnectionDto connect = connectionDtos.FirstOrDefault(con => con.ConnectionGuid.Contains((assignment as Assignment).Guid));
       if (connect == null) return;
       try {
         client.MarkProcessedCloseConnection(userConnection, connect);
@@ -373,6 +391,8 @@ namespace Hake_WPF {
         Debug.WriteLine("Timed out in unprocess assigment: " + te.Message);
       } catch (FaultException fe) {
         Debug.WriteLine(fe.Message);
+      } catch (Exception ex) {
+        Debug.WriteLine("Error in unprocessing assignment: " + ex.Message);
       }
     }
     /// <summary>

@@ -70,7 +70,7 @@ namespace Hake_WPF
             string endpoint = endpointAddress;
             // An endpoint saved in the user settings takes precedence over the built-in address.
             if (settings.Get("endpointAddress") != null) endpoint = (string)settings.Get("endpointAddress");
-            connection = new Connection("TestUser", "testPassword");
+            connection = new Connection(Properties.Settings.Default.UserName, Properties.Settings.Default.Password);
             audioVideoManager = new AudioVideoTransferManager(connection);
             audioVideoManager.JpgImageReceivedEvent += IncomingPictureHandler;
             connection.AssigmentUpdatedEvent += connection_AssigmentUpdatedEvent;
@@ -189,6 +189,9 @@ namespace Hake_WPF
                     // New assignments go to the top of the list instead of being sorted in among
                     // the existing ones.
                     assignments.Insert(0,newConnections[i]);
+                    // The entries below move down by one, so the saved selection moves with them.
+                    if (selectedIndex >= 0) selectedIndex++;
+                    mapController.AddAllPushpins(assignments);
                 }
             }
 
@@ -315,13 +318,14 @@ namespace Hake_WPF
             assignments[AssignmentsListBox.SelectedIndex].IsHandler = true;
             ownAssignment = assignments[AssignmentsListBox.SelectedIndex];
             
+            // Subscribed once, however often an assignment is taken, so audio is enabled once, and
+            // before the take starts, so its event is not missed.
+            connection.AssignmentTakenForHandlingEvent -= connection_AssignmentTakenForHandlingEvent;
+            connection.AssignmentTakenForHandlingEvent += connection_AssignmentTakenForHandlingEvent;
             // Taking the assignment on the service runs on a separate thread, so the UI does not
             // wait for the call.
             var thr = new Thread(connection.ProcessAssignment);
             thr.Start(ownAssignment);
-            // Subscribed once, however often an assignment is taken, so audio is enabled once.
-            connection.AssignmentTakenForHandlingEvent -= connection_AssignmentTakenForHandlingEvent;
-            connection.AssignmentTakenForHandlingEvent += connection_AssignmentTakenForHandlingEvent;
             ownAssignment.IsHandler = true;
 
             // The same button and menu item switch between taking and releasing; the old handler
@@ -555,7 +559,7 @@ namespace Hake_WPF
                    this.ImageElement.Source = bitmapSource;
 
                 }
-                catch (InvalidOperationException e)
+                catch (Exception e)
                 {
                     System.Diagnostics.Debug.WriteLine("MainWindow IncomingPictureHandler"  + e.ToString());
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using Hake_WPF;
 using Hake_WPF.CallCenterReference;
 using Hake_WPF.Conversion;
@@ -61,6 +62,14 @@ namespace HakeWPF.Tests
             receiver.TcpMediaDataReceivedEvent += (s, info, data) => media = data;
             receiver.AudioVideoReceived("source", new MediaInformationDto { MediaType = MediaTypeDto.Jpeg }, new byte[] { 7 });
             Assert.Equal(new byte[] { 7 }, media);
+        }
+
+        [Fact]
+        public void TextMessageWithNoServiceConnectionIsDroppedWithoutEndingTheClient()
+        {
+            // The message goes out on a worker thread, where a failure would end the whole process.
+            new Connection("TestUser", "testPassword").SendTextMessage("hello");
+            Thread.Sleep(500);
         }
     }
 }

@@ -80,7 +80,8 @@ namespace SimpleUdpMediaClient.Tests
             var single = new BlockingQueue<int>(1);
             var producer = Task.Run(() => { for (int i = 0; i < 100000; i++) single.Enqueue(i); });
             var consumer = Task.Run(() => Enumerable.Range(0, 100000).All(i => single.Dequeue() == i));
-            Assert.True(Task.WaitAll(new Task[] { producer, consumer }, 20000));
+            var both = Task.WhenAll(producer, consumer);
+            Assert.Same(both, await Task.WhenAny(both, Task.Delay(20000)));
             Assert.True(await consumer);
         }
     }

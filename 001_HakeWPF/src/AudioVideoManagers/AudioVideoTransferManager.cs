@@ -195,9 +195,9 @@ namespace Hake_WPF.AudioVideoManagers
                 if (player.PlaybackState == PlaybackState.Playing)
                     player.Stop();
 
-                // This throws if playback was never enabled, because bufferedWaveStream is then
-                // null.
-                bufferedWaveStream.Dispose();
+                // The stream is null if playback was never enabled or is already disabled.
+                if (bufferedWaveStream != null)
+                    bufferedWaveStream.Dispose();
                 bufferedWaveStream = null;
             }
         }
@@ -211,10 +211,12 @@ namespace Hake_WPF.AudioVideoManagers
         {
             byte[] pcmSegmentData = SpeexCompression.DecompressSpeex(decoder, speexData, originatingLength);
 
-            // The null check covers packets that arrive after DisableIncomingAudio has cleared the
-            // stream; an empty result from a failed decode is dropped.
-            if (bufferedWaveStream != null && pcmSegmentData.Length > 0)
-                bufferedWaveStream.Write(pcmSegmentData, 0, pcmSegmentData.Length);
+            // The null check, under the playback lock, covers packets that arrive after
+            // DisableIncomingAudio has cleared the stream; an empty result from a failed decode is
+            // dropped.
+            lock (playbackConfigurationLock)
+                if (bufferedWaveStream != null && pcmSegmentData.Length > 0)
+                    bufferedWaveStream.Write(pcmSegmentData, 0, pcmSegmentData.Length);
         }
 
         /// <summary>

@@ -27,7 +27,7 @@ namespace Hake_WPF.Conversion
                 // missing. A null street or locality throws here and the method returns null.
                 return c.StreetAddress +
                     ((c.PostalCode != -1) ?
-                    ", " + c.PostalCode : "")
+                    (c.StreetAddress.Length == 0 ? "" : ", ") + c.PostalCode : "")
                     + ((c.StreetAddress.Length == 0 && (c.PostalCode == -1
                     || c.Locality.Length == 0))
                     ? "" : ", ") + c.Locality;

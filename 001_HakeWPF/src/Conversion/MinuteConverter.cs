@@ -19,8 +19,8 @@ namespace Hake_WPF.Conversion {
       if(!int.TryParse(parts[0], out hours)) {
         Debug.WriteLine("Parsing of hours failed. Parsed as 0.");
       }
-      int minutes;
-      if(!int.TryParse(parts[2], out minutes)) {
+      int minutes = 0;
+      if(parts.Length < 3 || !int.TryParse(parts[2], out minutes)) {
         Debug.WriteLine("Parsing of minutes failed. Parsed as 0.");
       }
 

@@ -67,7 +67,7 @@ namespace SimpleUdpMediaClient.Collections
             if (Monitor.TryEnter(EnqueueLock))
             {
                 try{
-                        if (Monitor.TryEnter(operationLock))
+                        if (Monitor.TryEnter(operationLock, Timeout.Infinite))
                         {
                             try{
                                     if (elementQueue.Count < capacity)
@@ -133,7 +133,7 @@ namespace SimpleUdpMediaClient.Collections
             if (Monitor.TryEnter(DequeueLock))
             {
                 try{
-                        if (Monitor.TryEnter(operationLock))
+                        if (Monitor.TryEnter(operationLock, Timeout.Infinite))
                         {
                             try
                             {
