@@ -459,18 +459,18 @@ namespace SimpleUdpMediaClient
                 {
                     // The bytes are copied out because the shared receive buffer is reused by the
                     // next ReceiveFromAsync.
-                    var x = new byte[e.BytesTransferred];
-                    Array.Copy(e.Buffer, e.Offset, x, 0, x.Length);
-                    if (x != null && x.Length > 0)
+                    var datagram = new byte[e.BytesTransferred];
+                    Array.Copy(e.Buffer, e.Offset, datagram, 0, datagram.Length);
+                    if (datagram != null && datagram.Length > 0)
                     {
                         // The first byte gives the packet kind. Unknown kinds are ignored, but the
                         // receive is still re-armed.
-                        switch (x[0])
+                        switch (datagram[0])
                         {
-                            case (byte)NetworkPacketType.TypeRequestResponseControl: HandleIncomingControlPacket(x); break;
-                            case (byte)NetworkPacketType.TypePingResponse: HandleIncomingPingResponse(x); break;
-                            case (byte)NetworkPacketType.TypeMediaHeader: HandleIncomingMediaHeaderPacket(x); break;
-                            case (byte)NetworkPacketType.TypeMediaContinuation: HandleIncomingMediaContinuationPacket(x); break;
+                            case (byte)NetworkPacketType.TypeRequestResponseControl: HandleIncomingControlPacket(datagram); break;
+                            case (byte)NetworkPacketType.TypePingResponse: HandleIncomingPingResponse(datagram); break;
+                            case (byte)NetworkPacketType.TypeMediaHeader: HandleIncomingMediaHeaderPacket(datagram); break;
+                            case (byte)NetworkPacketType.TypeMediaContinuation: HandleIncomingMediaContinuationPacket(datagram); break;
                         }
                     }
                 }
@@ -494,9 +494,8 @@ namespace SimpleUdpMediaClient
         {
             try
             {
-                // 41 bytes is the smallest header datagram accepted. Shorter ones are dropped
-                // before parsing.
-                if (data.Length < 41)
+                // A datagram shorter than a header is dropped before parsing.
+                if (data.Length < MediaHeaderPacket.HeaderLengthInOctets)
                     return;
                 var mediaHeader = new MediaHeaderPacket();
                 mediaHeader.FromBytes(data);
@@ -547,7 +546,7 @@ namespace SimpleUdpMediaClient
         /// </summary>
         private void IncomingMediaDictionaryCleanup()
         {
-            //1. Check if the size of the dictionary is below the threshold (previously set to a maximum of 15).
+            // Check if the size of the dictionary is below the threshold.
             if (incomingMediaDictionary.Count < incomingMediaListSizeLimit)
                 return;
             List<long> iteratedKeys = new List<long>(incomingMediaDictionary.Keys.Count);
@@ -573,8 +572,7 @@ namespace SimpleUdpMediaClient
         {
             try
             {
-                // 33 bytes is the smallest continuation datagram accepted.
-                if (data.Length < 33)
+                if (data.Length < MediaContinuationPacket.HeaderLengthInOctets)
                     return;
                 var intermediateFrame = new MediaContinuationPacket();
                 intermediateFrame.FromBytes(data);
@@ -610,7 +608,7 @@ namespace SimpleUdpMediaClient
         {
             try
             {
-                if (data.Length < 42)
+                if (data.Length < ControlPacket.HeaderLengthInOctets)
                     return;
                 var control = new ControlPacket();
                 control.FromBytes(data);
@@ -629,7 +627,7 @@ namespace SimpleUdpMediaClient
         {
             try
             {
-                if (data.Length < 25)
+                if (data.Length < PingPacket.HeaderLengthInOctets)
                     return;
                 var ping = new PingPacket();
                 ping.FromBytes(data);
@@ -709,7 +707,7 @@ namespace SimpleUdpMediaClient
         {
             try
             {
-                while (enabled && !faulted && outgoingMediaQueue != null && outgoingMediaQueue != null)
+                while (enabled && !faulted && outgoingMediaQueue != null)
                 {
                     MediaPacket mediaPacket = outgoingMediaQueue.Dequeue();
                     if (mediaPacket != null)

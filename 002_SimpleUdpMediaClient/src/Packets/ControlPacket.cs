@@ -87,11 +87,11 @@ namespace SimpleUdpMediaClient.Packets
 
         public ControlPacket(string sourceGuid, string targetGuid, CommandType command) : base()
         {
-            if(!Guid.TryParse(sourceGuid, out Guid Parsed))                         throw new ArgumentException("Guid format error on source");
-            this.sourceGuid                 = Parsed.ToByteArray();
+            if(!Guid.TryParse(sourceGuid, out Guid ParsedSource))                   throw new ArgumentException("Guid format error on source");
+            this.sourceGuid                 = ParsedSource.ToByteArray();
 
-            if(!Guid.TryParse(targetGuid, out Guid Parsed1))                        throw new ArgumentException("Guid format error on target");
-            this.targetGuid                 = Parsed1.ToByteArray();
+            if(!Guid.TryParse(targetGuid, out Guid ParsedTarget))                   throw new ArgumentException("Guid format error on target");
+            this.targetGuid                 = ParsedTarget.ToByteArray();
 
             this.command                    = (byte)command;
         }
@@ -119,7 +119,7 @@ namespace SimpleUdpMediaClient.Packets
         public void FromBytes(byte[] packetBytes)
         {
             if (packetBytes.Length < HeaderLengthInOctets)                          throw new ArgumentException("Data length insufficient for headers.");
-            if (packetBytes[0] != PacketId)                                         throw new ArgumentException("Incompatible packet type.");
+            if (packetBytes[packetIdHeaderIndex] != PacketId)                                         throw new ArgumentException("Incompatible packet type.");
 
             byte[] SourceGuid               = new byte[16];
             Array.Copy(packetBytes, sourceGuidHeaderIndex, SourceGuid, 0, SourceGuid.Length);

@@ -12,7 +12,7 @@ namespace SimpleUdpMediaClient.Packets
         private const int sourceGuidHeaderIndex= 1;
         private const int sequenceHeaderIndex= 17;
         private const int totalPacketCountHeaderIndex= 25;
-        private const int PacketNumberHeaderIndex= 29;
+        private const int packetNumberHeaderIndex= 29;
 
         private byte[] sourceGuid;
         private long sequence;
@@ -88,7 +88,7 @@ namespace SimpleUdpMediaClient.Packets
         public void FromBytes(byte[] packetBytes)
         {
             if (packetBytes.Length < HeaderLengthInOctets)                          throw new ArgumentException("Data length insufficient for headers.");
-            if(packetBytes[0] != PacketId)                                          throw new ArgumentException("Incompatible packet type.");
+            if(packetBytes[packetIdHeaderIndex] != PacketId)                                          throw new ArgumentException("Incompatible packet type.");
 
             byte[] SourceGuid               = new byte[16];
             Array.Copy(packetBytes, sourceGuidHeaderIndex, SourceGuid, 0, SourceGuid.Length);
@@ -97,7 +97,7 @@ namespace SimpleUdpMediaClient.Packets
             sequence                        = BitConverter.ToInt64(packetBytes, sequenceHeaderIndex);
 
             totalPackets                    = BitConverter.ToInt32(packetBytes, totalPacketCountHeaderIndex);
-            packetNumber                    = BitConverter.ToInt32(packetBytes, PacketNumberHeaderIndex);
+            packetNumber                    = BitConverter.ToInt32(packetBytes, packetNumberHeaderIndex);
 
             if (packetBytes.Length > HeaderLengthInOctets)
             {
@@ -118,11 +118,11 @@ namespace SimpleUdpMediaClient.Packets
             byte[] SequenceBytes                                                = BitConverter.GetBytes(sequence);
             Array.Copy(SequenceBytes, 0, Result, sequenceHeaderIndex, SequenceBytes.Length);
 
-            byte[] Bytes                                                        = BitConverter.GetBytes(totalPackets);
-            Array.Copy(Bytes, 0, Result, totalPacketCountHeaderIndex, Bytes.Length);
+            byte[] PacketCountBytes                                             = BitConverter.GetBytes(totalPackets);
+            Array.Copy(PacketCountBytes, 0, Result, totalPacketCountHeaderIndex, PacketCountBytes.Length);
 
-            byte[] Bytes1                                                       = BitConverter.GetBytes(packetNumber);
-            Array.Copy(Bytes1, 0, Result, PacketNumberHeaderIndex, Bytes1.Length);
+            byte[] PacketNumberBytes                                            = BitConverter.GetBytes(packetNumber);
+            Array.Copy(PacketNumberBytes, 0, Result, packetNumberHeaderIndex, PacketNumberBytes.Length);
 
             if (DataLength > 0)                  Array.Copy(payloadData, 0, Result, HeaderLengthInOctets, payloadData.Length);
 

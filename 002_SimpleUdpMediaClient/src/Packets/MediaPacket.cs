@@ -190,7 +190,7 @@ namespace SimpleUdpMediaClient.Packets
                 || header.TotalPacketCount > MaxTotalPacketCount || header.TotalPayloadDataLength > MaxTotalPayloadDataLength)
                 return false;
 
-            return (long)header.TotalPacketCount - 1 <= (long)header.TotalPayloadDataLength - HeaderPayloadLength;
+            return header.TotalPacketCount - 1 <= header.TotalPayloadDataLength - HeaderPayloadLength;
         }
 
         private void CheckHasAllSubpackets()
