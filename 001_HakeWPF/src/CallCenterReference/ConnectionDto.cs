@@ -50,8 +50,6 @@ namespace Hake_WPF.CallCenterReference {
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private bool clientDisconnectedField;
         
-        private System.ComponentModel.PropertyChangedEventHandler PropertyChangedField;
-        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -231,31 +229,10 @@ namespace Hake_WPF.CallCenterReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChangedField;
-                PropertyChangedField = this.PropertyChangedField;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChangedField;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(PropertyChanged2, value)));
-                    PropertyChangedField = System.Threading.Interlocked.CompareExchange(ref this.PropertyChangedField, PropertyChanged3, PropertyChanged2);
-                } while ((object.ReferenceEquals(PropertyChangedField, PropertyChanged2) != true));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChangedField;
-                PropertyChangedField = this.PropertyChangedField;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChangedField;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(PropertyChanged2, value)));
-                    PropertyChangedField = System.Threading.Interlocked.CompareExchange(ref this.PropertyChangedField, PropertyChanged3, PropertyChanged2);
-                } while ((object.ReferenceEquals(PropertyChangedField, PropertyChanged2) != true));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChangedField;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }

@@ -42,8 +42,6 @@ namespace Hake_WPF.CallCenterReference {
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private int PictureResolutionField;
         
-        private System.ComponentModel.PropertyChangedEventHandler PropertyChanged1;
-        
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
             get {
@@ -184,31 +182,10 @@ namespace Hake_WPF.CallCenterReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged1_local = this.PropertyChanged1;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChanged1_local;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(PropertyChanged2, value)));
-                    PropertyChanged1_local = System.Threading.Interlocked.CompareExchange(ref this.PropertyChanged1, PropertyChanged3, PropertyChanged2);
-                }
-                while ((PropertyChanged1_local != PropertyChanged2));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged1_local = this.PropertyChanged1;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChanged1_local;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(PropertyChanged2, value)));
-                    PropertyChanged1_local = System.Threading.Interlocked.CompareExchange(ref this.PropertyChanged1, PropertyChanged3, PropertyChanged2);
-                }
-                while ((PropertyChanged1_local != PropertyChanged2));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged1;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
@@ -229,8 +206,6 @@ namespace Hake_WPF.CallCenterReference {
         
         [System.Runtime.Serialization.OptionalFieldAttribute()]
         private MediaTypeDto MediaTypeField;
-        
-        private System.ComponentModel.PropertyChangedEventHandler PropertyChanged1;
         
         [global::System.ComponentModel.BrowsableAttribute(false)]
         public System.Runtime.Serialization.ExtensionDataObject ExtensionData {
@@ -268,31 +243,10 @@ namespace Hake_WPF.CallCenterReference {
             }
         }
         
-        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged {
-            add {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged1_local = this.PropertyChanged1;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChanged1_local;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Combine(PropertyChanged2, value)));
-                    PropertyChanged1_local = System.Threading.Interlocked.CompareExchange(ref this.PropertyChanged1, PropertyChanged3, PropertyChanged2);
-                }
-                while ((PropertyChanged1_local != PropertyChanged2));
-            }
-            remove {
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged1_local = this.PropertyChanged1;
-                System.ComponentModel.PropertyChangedEventHandler PropertyChanged2;
-                do {
-                    PropertyChanged2 = PropertyChanged1_local;
-                    System.ComponentModel.PropertyChangedEventHandler PropertyChanged3 = ((System.ComponentModel.PropertyChangedEventHandler)(System.Delegate.Remove(PropertyChanged2, value)));
-                    PropertyChanged1_local = System.Threading.Interlocked.CompareExchange(ref this.PropertyChanged1, PropertyChanged3, PropertyChanged2);
-                }
-                while ((PropertyChanged1_local != PropertyChanged2));
-            }
-        }
+        public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
         
         protected void RaisePropertyChanged(string propertyName) {
-            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged1;
+            System.ComponentModel.PropertyChangedEventHandler propertyChanged = this.PropertyChanged;
             if ((propertyChanged != null)) {
                 propertyChanged(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
             }
