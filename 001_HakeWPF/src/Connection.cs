@@ -87,7 +87,7 @@ namespace Hake_WPF {
       this.context = new InstanceContext(receiver);
 
       client = new CallCenterReference.WcfCallCenterServiceClient(
-          new InstanceContext(receiver),
+          context,
           new NetTcpBinding() {
             Security = new NetTcpSecurity() {
               Mode = SecurityMode.None
@@ -456,8 +456,8 @@ namespace Hake_WPF {
       }
     }
 
-    public async Task PingAsync(int interval) {
-      await client.PingAsync(interval);
+    public async Task PingAsync(int pingSequence) {
+      await client.PingAsync(pingSequence);
     }
   }
 }

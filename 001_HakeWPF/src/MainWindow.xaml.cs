@@ -69,7 +69,7 @@ namespace Hake_WPF
             // Check if there is a stored endpoint address from previous run in user context settings.
             string endpoint = endpointAddress;
             // An endpoint saved in the user settings takes precedence over the built-in address.
-            if (settings.Get("endpointAddress") != null) endpoint = (string)settings.Get("endpointAddress");
+            if (settings.Get(Settings.ENDPOINTADDRESS) != null) endpoint = (string)settings.Get(Settings.ENDPOINTADDRESS);
             connection = new Connection(Properties.Settings.Default.UserName, Properties.Settings.Default.Password);
             audioVideoManager = new AudioVideoTransferManager(connection);
             audioVideoManager.JpgImageReceivedEvent += IncomingPictureHandler;

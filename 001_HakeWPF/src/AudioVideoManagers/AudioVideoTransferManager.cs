@@ -245,7 +245,7 @@ namespace Hake_WPF.AudioVideoManagers
         {
             // Safeguard that the incoming packet actually has some media and some info about it to go off of.
             if (mediaPacket.PacketMediaInformation != null && mediaPacket.CompletePayloadData != null &&
-                mediaPacket.CompletePayloadData.Length > 0 && mediaPacket.PacketMediaInformation != null)
+                mediaPacket.CompletePayloadData.Length > 0)
             {
                 byte[] mediaData = mediaPacket.CompletePayloadData;
 
@@ -322,7 +322,7 @@ namespace Hake_WPF.AudioVideoManagers
                 // call returns.
                 SoundPlayer player = new SoundPlayer(stream);
                 player.Play();
-            };
+            }
         }
     }
 }

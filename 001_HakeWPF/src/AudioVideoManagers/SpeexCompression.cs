@@ -22,7 +22,7 @@ namespace Hake_WPF.AudioVideoManagers
                 return new byte[0];
 
             // The sample count must be one the received data can hold: every encoded frame takes at least one bit.
-            if (originatingLength < 0 || (long)originatingLength > (long)data.Length * 8 * decoder.FrameSize)
+            if (originatingLength < 0 || originatingLength > (long)data.Length * 8 * decoder.FrameSize)
                 return new byte[0];
 
             // The speex decoder will return short int for each sample.

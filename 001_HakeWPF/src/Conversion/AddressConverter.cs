@@ -49,7 +49,7 @@ namespace Hake_WPF.Conversion
         /// <param name="parameter">Parameter type.</param>
         /// <param name="culture">Parameter type.</param>
         /// <returns>NULL</returns>
-        public object ConvertBack(object value, global::System.Type targetType, global::System.Object parameter, global::System.Globalization.CultureInfo culture)
+        public object ConvertBack(object value, System.Type targetType, object parameter, System.Globalization.CultureInfo culture)
         {
             // The address display is one-way; edits are not parsed back.
             return null;

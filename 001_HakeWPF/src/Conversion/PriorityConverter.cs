@@ -9,7 +9,7 @@ namespace Hake_WPF.Conversion {
     public object Convert(object value, Type targetType, object parameter, CultureInfo culture) {
       try {
         Assignment.priorities priority = (Assignment.priorities)value;
-        return (int)priority == 0 ? "Ei-kiireellinen" : "Kiireellinen";
+        return priority == Assignment.priorities.NotUrgent ? "Ei-kiireellinen" : "Kiireellinen";
       } catch (Exception ex) {
         Debug.WriteLine("Cannot cast value to priority on converter: " + ex.Message);
       }
