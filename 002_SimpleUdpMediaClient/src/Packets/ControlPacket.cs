@@ -119,7 +119,7 @@ namespace SimpleUdpMediaClient.Packets
         public void FromBytes(byte[] packetBytes)
         {
             if (packetBytes.Length < HeaderLengthInOctets)                          throw new ArgumentException("Data length insufficient for headers.");
-            if (packetBytes[packetIdHeaderIndex] != PacketId)                                         throw new ArgumentException("Incompatible packet type.");
+            if (packetBytes[packetIdHeaderIndex] != PacketId)                       throw new ArgumentException("Incompatible packet type.");
 
             byte[] SourceGuid               = new byte[16];
             Array.Copy(packetBytes, sourceGuidHeaderIndex, SourceGuid, 0, SourceGuid.Length);
